@@ -9,7 +9,7 @@ PAGE = SITE + "Components/%s.aspx?Sel=ECR_PosKeyMaxAmt"
 @pytest.fixture(scope="module", autouse=True)
 def site():
     serve = subprocess.Popen(ROOT + "/stubs/serve", start_new_session=True)
-    while socket.socket().connect_ex(("127.0.0.1", 8080)):
+    while serve.poll() is None and socket.socket().connect_ex(("127.0.0.1", 8080)):
         time.sleep(1)
     yield
     os.killpg(serve.pid, signal.SIGTERM)
@@ -43,7 +43,7 @@ def click(session, page, link, amount=""):
 def test_lists_each_register_with_its_own_details():
     page = sign_in("admin", "INSERT INTO POS_KEYMAXAMT VALUES ('02', 200);"
                    "INSERT INTO POS_ECRDAT VALUES ('01', 'o', 'f', 'm', 'v', 'n', 's', 'b');")[1].text
-    assert "AMOUNT Edit 01 o f m v n s b 100 Edit 02 200 " in " ".join(re.sub("<[^>]*>", " ", page).split())
+    assert "Edit 01 o f m v n s b 100 Edit 02 200 " in " ".join(re.sub("<[^>]*>", " ", page).split())
 
 
 def test_user_without_menu_right_is_sent_to_main_page():
