@@ -47,7 +47,7 @@ def test_lists_each_register_with_its_own_details():
 
 
 def test_user_without_menu_right_is_sent_to_main_page():
-    assert sign_in("guest")[1].url == PAGE % "MainPage"
+    assert sign_in("guest")[1].url == requests.get(PAGE % "ECR_PosKeyMaxAmt").url == PAGE % "MainPage"
 
 
 def test_edit_and_save_amount():

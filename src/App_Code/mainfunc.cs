@@ -13,7 +13,7 @@ namespace mainlib
         DataView GetData(string sql, params string[] values)
         {
             ConnectionStringSettings _pos = ConfigurationManager.ConnectionStrings["POS"];
-            SqlDataSource _source = new SqlDataSource(_pos.ProviderName, _pos.ConnectionString, sql);
+            SqlDataSource _source = new SqlDataSource(_pos.ProviderName, _pos.ConnectionString, sql) { CancelSelectOnNullParameter = false };
             foreach (string _value in values)
             {
                 _source.SelectParameters.Add("p" + _source.SelectParameters.Count, _value);
