@@ -78,7 +78,7 @@ public partial class ECR_PosKeyMaxAmt : System.Web.UI.Page
 
         if (Page.IsPostBack == false)
         {
-            if (_funcpage.CheckUserMenu(Convert.ToString(Session["LoginUserId"]), (string)Request.QueryString["Sel"]) == 0)
+            if (_funcpage.CheckUserMenu(Convert.ToString(Session["LoginUserId"]), Request.QueryString["Sel"]) == 0)
             {
                 Response.Redirect("MainPage.aspx?Sel=ECR_PosKeyMaxAmt");
             }
