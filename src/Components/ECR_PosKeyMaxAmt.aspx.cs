@@ -18,8 +18,8 @@ using DevExpress.Web.Data;
 
 public partial class ECR_PosKeyMaxAmt : System.Web.UI.Page
 {
-    int COSNT_FAILURE = 1;
-    int COSNT_SUCCEED;
+    int CONST_FAILURE = 1;
+    int CONST_SUCCEED;
 
     dblib.cPOS_ecrdat _POS_ecrdat = new dblib.cPOS_ecrdat();
 
