@@ -169,23 +169,23 @@ public partial class ECR_PosKeyMaxAmt : System.Web.UI.Page
     {
 
         mainfunc _funcpage = new mainfunc();
-        Boolean _ischaue = false;
+        Boolean _isError = false;
         string _errorMemo = "";
 
         if(_funcpage.ISDBNULLT(e.NewValues["AMOUNT"]).Length ==0){
             AddError(e.Errors, ASPxGridView1.Columns["AMOUNT"], "請輸入上限金額");
             _errorMemo = _errorMemo + "(上限金額)";
-            _ischaue = true;
+            _isError = true;
         } else {
 
             try
             {
-                int _aue = Convert.ToInt32(_funcpage.ISDBNULLT (e.NewValues["AMOUNT"]));
-                if (_aue < 0)
+                int _amount = Convert.ToInt32(_funcpage.ISDBNULLT (e.NewValues["AMOUNT"]));
+                if (_amount < 0)
                 {
                     AddError(e.Errors, ASPxGridView1.Columns["AMOUNT"], "上限金額不可以<0");
                     _errorMemo = _errorMemo + "(上限金額)";
-                    _ischaue = true;
+                    _isError = true;
                 }
 
             }
@@ -193,13 +193,13 @@ public partial class ECR_PosKeyMaxAmt : System.Web.UI.Page
             {
                 AddError(e.Errors, ASPxGridView1.Columns["AMOUNT"], err.ToString());
                 _errorMemo = _errorMemo + "(上限金額)";
-                _ischaue = true;
+                _isError = true;
             }
         }
 
 
 
-        if (_ischaue == true)
+        if (_isError == true)
         {
             if (ASPxGridView1.IsNewRowEditing == true)
             {
